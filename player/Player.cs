@@ -24,6 +24,7 @@ public static class Player
 		Application.levels = new[] { "menu", "Level_1" };
 		Application.loadedLevel = level;
 		GameObject.scene.Clear();
+		started.Clear();
 		GUI.shown.Clear();
 		if (level == 1)
 			BuildLevel1();
