@@ -11,6 +11,7 @@ public class CarExternalInput : MonoBehaviour
     private Direksiyon direksiyonAndroid;
 
     private bool crashed;
+    private bool ileriMi;
     
     public void Awake() 
     {
@@ -28,7 +29,6 @@ public class CarExternalInput : MonoBehaviour
     public void Update()
     {
         bool donulduMu = true;
-        bool ileriMi = false;
 
 
         // Steering is the wheel's reading over maksimumDonusAcisi with the sign flipped: a reading
@@ -52,7 +52,7 @@ public class CarExternalInput : MonoBehaviour
                 m_CarControl.brakeInput = 1;
                 m_CarControl.gearInput = -1;
             }
-            else if ( ! ileriMi)
+            else
             {
                 m_CarControl.handbrakeInput = 0;
                 m_CarControl.brakeInput = 0;

@@ -30,10 +30,15 @@ public class GameTests
 		Assert.Contains("Label \"17  Mph\"", Player.Play("50" + Gas));
 		Player.Play("30" + Gas + " 300,550");
 		Assert.True(Car.x > 1);
+		Assert.Contains("Label \"19  Mph\"", Player.Play("10" + Brake));
 		Player.Play("100" + Brake);
 		float z = Car.z;
 		Player.Play("10" + Brake);
 		Assert.True(Car.z < z);
+		// Rolled to a stop after gas, the brake pad backs up.
+		Player.Play("30" + Gas);
+		Assert.Contains("Label \"0  Mph\"", Player.Play("400"));
+		Assert.DoesNotContain("Label \"0  Mph\"", Player.Play("10" + Brake));
 	}
 
 	[Fact]
