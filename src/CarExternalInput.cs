@@ -15,7 +15,7 @@ public class CarExternalInput : MonoBehaviour
     
     public void Awake() 
     {
-        m_CarControl = GetComponent(typeof(CarControl)) as CarControl;
+        m_CarControl = GetComponent<CarControl>();
     }
 
     public void Start() 
@@ -23,12 +23,11 @@ public class CarExternalInput : MonoBehaviour
         joyBrake = GameObject.Find("Brake Pad").GetComponent<Joystick>();
         joyGas = GameObject.Find("Gas Pad").GetComponent<Joystick>();
 
-        direksiyonAndroid = (Direksiyon) GameObject.Find("Direksiyon").GetComponent("Direksiyon");
+        direksiyonAndroid = GameObject.Find("Direksiyon").GetComponent<Direksiyon>();
     }
 
     public void Update()
     {
-        bool donulduMu = true;
 
 
         // Steering is the wheel's reading over maksimumDonusAcisi with the sign flipped: a reading
@@ -43,7 +42,7 @@ public class CarExternalInput : MonoBehaviour
 
         if (joyBrake.tapCount > 0 && !m_CarControl.crashed && !m_CarControl.outOfTime && !m_CarControl.isclear)
         {
-            if (hiz > 1 && ileriMi == true)
+            if (hiz > 1 && ileriMi)
             {
                 if (hiz < 2) //duruş
                     ileriMi = false;
@@ -76,7 +75,7 @@ public class CarExternalInput : MonoBehaviour
 
         // Runs last, so it overrides any handbrake set above: the car is held whenever it crashed,
         // ran out of time or is clear.
-        if (m_CarControl.crashed == donulduMu || m_CarControl.outOfTime == donulduMu || m_CarControl.isclear == donulduMu)
+        if (m_CarControl.crashed || m_CarControl.outOfTime || m_CarControl.isclear)
             m_CarControl.handbrakeInput = 1;
         else
             m_CarControl.handbrakeInput = 0;

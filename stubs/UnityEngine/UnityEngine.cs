@@ -46,9 +46,7 @@ namespace UnityEngine
 			return component;
 		}
 
-		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
 		public void SendMessage(string methodName)
 		{
@@ -65,7 +63,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Collider collider => gameObject.collider;
 
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 	}
 
