@@ -26,7 +26,7 @@ public class game : MonoBehaviour
 	public bool ispaused;
 
 
-	CarControl m_ExternalInput;
+	CarControl m_CarControl;
     CarSound m_carSound;
 
 	CamSmoothFollow m_Camera_1;
@@ -60,7 +60,7 @@ public class game : MonoBehaviour
 
     public virtual  void Awake() 
 	{
-		m_ExternalInput=GameObject.Find("SportCoupe").GetComponent<CarControl>();
+		m_CarControl=GameObject.Find("SportCoupe").GetComponent<CarControl>();
 		m_carSound=GameObject.Find("SportCoupe").GetComponent<CarSound>();
 
 		m_Camera_1=GameObject.Find("Camera").GetComponent<CamSmoothFollow>();
@@ -133,8 +133,6 @@ public class game : MonoBehaviour
 	 
     public virtual  void Update() 
 	{
-		 bool truex=true;
-
 	    // Minutes and seconds come from the value before this frame's decrement, e.g. 125.7 gives
 	    // 2 and 5.
 	    min = (int)(timeLeft / 60);	
@@ -165,12 +163,12 @@ public class game : MonoBehaviour
 
 		// These flags are checked every frame, so Crashed or NextLevel repeat while the flag stays
 		// set; they only assign fields.
-		if(m_ExternalInput.crashed==truex)
+		if(m_CarControl.crashed)
 		{
 			Crashed();
 		}
 
-		if(m_ExternalInput.isclear==truex)
+		if(m_CarControl.isclear)
 		{
 			NextLevel();
 		}
@@ -182,7 +180,7 @@ public class game : MonoBehaviour
 		setTimer=true;
 		restartLevel=true;
 		runTimer=false;	
-		m_ExternalInput.OutOfTime();
+		m_CarControl.OutOfTime();
 		title1="OutOfTime";
 	}
 
@@ -216,7 +214,6 @@ public class game : MonoBehaviour
     public virtual  void OnGUI () 
 	{  
 
-		bool truex=true;
 		string t= FormatTime();
 		int screenwith= Screen.width;
 		int screenheight= Screen.height;
@@ -296,7 +293,7 @@ public class game : MonoBehaviour
 				GUI.Label(new Rect(Screen.width*3/8,10,Screen.width/4,Screen.height/6),t,buttonStyle);
 
 				 // Projecting onto forward and right drops the vertical part of the velocity.
-				 Vector2 localVelocity = new Vector2(Vector3.Dot (m_ExternalInput.rigidbody.velocity,m_ExternalInput.transform.forward),Vector3.Dot (m_ExternalInput.rigidbody.velocity,m_ExternalInput.transform.right)) ;
+				 Vector2 localVelocity = new Vector2(Vector3.Dot (m_CarControl.rigidbody.velocity,m_CarControl.transform.forward),Vector3.Dot (m_CarControl.rigidbody.velocity,m_CarControl.transform.right)) ;
 			
 			     float speed = localVelocity.magnitude;
 
@@ -306,20 +303,20 @@ public class game : MonoBehaviour
 			 if(GUI.Button(new Rect(10,Screen.height/6,w,h),new GUIContent("",textureCameraChange,tooltip)))
             {
             		//camera one open
-            		if(m_Camera_1.enabled== truex)
+            		if(m_Camera_1.enabled)
             		{
             			m_Camera_1.enabled=false;
             			m_Camera_2.enabled=true;	
         				m_Camera_3.enabled=false;
             		}
             		 //camera two open
-					else if(m_Camera_2.enabled== truex)
+					else if(m_Camera_2.enabled)
             		{
             			m_Camera_1.enabled=false;
             			m_Camera_2.enabled=false;	
         				m_Camera_3.enabled=true;
             		}
-					else if(m_Camera_3.enabled== truex)
+					else if(m_Camera_3.enabled)
             		{
 						m_Camera_1.enabled=true;
             			m_Camera_2.enabled=false;	
@@ -364,11 +361,11 @@ public class game : MonoBehaviour
 
 				// This runs on every OnGUI call while the finish page shows, so the save is
 				// written repeatedly, not once.
-				if(nextLevel ==truex)
+				if(nextLevel)
 				{
 					if(unLockBolum[bolum]==false)
 					{
-						unLockBolum[bolum] = truex;
+						unLockBolum[bolum] = true;
 					}
 
 					PlayerPrefx.SetBoolArray("unLockLevel",unLockBolum);
