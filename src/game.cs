@@ -127,8 +127,7 @@ public class game : MonoBehaviour
 	 
 	  Debug.LogError("Bolum adı:"+Application.loadedLevelName);
 
-	  // -1 equals SleepTimeout.NeverSleep, which keeps the screen on during play.
-	  Screen.sleepTimeout =-1;
+	  Screen.sleepTimeout =SleepTimeout.NeverSleep;
 	}
 	 
     public virtual  void Update() 
@@ -351,7 +350,7 @@ public class game : MonoBehaviour
 				// The level name must hold a number after its first underscore, e.g. "Level_3"
 				// gives 3; otherwise int.Parse throws. That number indexes unLockBolum, so it must
 				// be below toplamBolumSayisi.
-				string[] splitArray = Application.loadedLevelName.Split("_"[0]);
+				string[] splitArray = Application.loadedLevelName.Split('_');
 				
 				int bolum =int.Parse(splitArray[1]);
 				
