@@ -141,7 +141,7 @@ public class game : MonoBehaviour
 		{
 			// Once time hits zero, runTimer goes false inside OutOfTime, so it fires only once.
 			if(timeLeft>0)
-				timeLeft -= 1 * Time.deltaTime;
+				timeLeft -= Time.deltaTime;
 			else
 			{
 				timeLeft=0;
@@ -153,7 +153,7 @@ public class game : MonoBehaviour
 		if(setTimer)
 		{
 			if(timer < timerDelay)
-				timer += 1 * Time.deltaTime;
+				timer += Time.deltaTime;
 			else
 			{
 				timer=0;
