@@ -28,8 +28,6 @@ public class CarExternalInput : MonoBehaviour
 
     public void Update()
     {
-
-
         // Steering is the wheel's reading over maksimumDonusAcisi with the sign flipped: a reading
         // of 45 with maksimumDonusAcisi 90 gives -0.5.
         m_CarControl.steerInput = -1 * direksiyonAndroid.EgimiAl() / direksiyonAndroid.maksimumDonusAcisi;
